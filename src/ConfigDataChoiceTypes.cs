@@ -12,6 +12,7 @@ public enum ItemsChoiceType
     DefaultId,
     Dependencies,
     DisplayValue,
+    Min,
     TokenID,
     Value,
 }

@@ -23,6 +23,7 @@ using System.Xml.Linq;
 using System.Xml.Serialization;
 using System.Security;
 using Dll_CLI;
+using Torritix.Smbios.PowerShell.Dsmb;
 
 
 namespace Torritix.Smbios.PowerShell.Providers
@@ -151,6 +152,50 @@ namespace Torritix.Smbios.PowerShell.Providers
             return result;
         }
 
+    }
+
+    /// <summary>
+    /// class representing a BIOS category, which is a folder of attributes on the drive
+    /// </summary>
+    public class SmbiosCategory
+    {
+        /// <summary>
+        /// Sets the category's display name and its help text
+        /// </summary>
+        /// <param name="name">display name of the category</param>
+        /// <param name="help">help text of the category</param>
+        public SmbiosCategory(string name, string help)
+        {
+            Category = name;
+            Description = help;
+        }
+
+        // category name
+        public string Category { get; set; }
+
+        // category's overview
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Format the Smbios Category, which one we view on Powershell,
+        /// </summary>
+        /// <returns>Return formatted output</returns>
+        public PSObject Format()
+        {
+            PSObject result = new PSObject(this);
+
+            PSPropertySet setFortsSet = new PSPropertySet("DefaultDisplayPropertySet",
+                                                           new string[] { "Category", "Description" });
+
+            // The PSStandardMembers is how PowerShell knows about
+            // intrinsic formatting on objects
+            PSMemberInfo[] standardMembers = new PSMemberInfo[] { setFortsSet };
+
+            // Apply the PSStandardMembers to the outer object
+            result.Members.Add(new PSMemberSet("PSStandardMembers", standardMembers));
+
+            return result;
+        }
     }
 
     /// <summary>

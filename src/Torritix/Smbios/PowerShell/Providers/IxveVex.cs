@@ -13,6 +13,7 @@ namespace Torritix.Smbios.PowerShell.Providers
     using System.Security;
     using System.Text;
     using System.Xml;
+    using Torritix.Smbios.PowerShell.Dsmb;
 
     [CmdletProvider("TorritixSmbiosProv", ProviderCapabilities.None)]
     public class IxveVex : NavigationCmdletProvider, IPropertyCmdletProvider, ICmdletProviderSupportsHelp
@@ -1496,7 +1497,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
             if (att_name.ToLower() == "asset" || att_name.ToLower() == "asset tag")
             {
-                if (valueToSet.Length > di.AssetTag_MaxLength)
+                if ((ulong)valueToSet.Length > di.AssetTag_MaxLength)
                 {
                     errorMessage = string.Format("Asset tag for system must contain maximum {0} characters.", di.AssetTag_MaxLength);
                     return ret;
@@ -2955,6 +2956,8 @@ namespace Torritix.Smbios.PowerShell.Providers
 
         private bool PathIsDrive(string path)
         {
+            // PowerShell on Unix hands paths over with '/' separators
+            path = path.Replace("/", pathSeparator);
             TorritixSmbiosDriveInfo driveInfo = this.PSDriveInfo as TorritixSmbiosDriveInfo;
 
             if (string.IsNullOrEmpty(path.Replace(driveInfo.Root, string.Empty)) || string.IsNullOrEmpty(path.Replace(driveInfo.Root + pathSeparator, string.Empty)))
@@ -3587,6 +3590,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
         private bool PathIsCategory(string path, out string categorytitle)
         {
+            path = path.Replace("/", pathSeparator);
             path = path.Substring(path.IndexOf("\\") + 1);
             string[] chunks = this.ChunkPath(path);
 
@@ -3625,6 +3629,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
         private string[] ChunkPath(string path)
         {
+            path = path.Replace("/", pathSeparator);
             return path.Replace(this.PSDriveInfo.Root, string.Empty).Replace(this.PSDriveInfo.Root + pathSeparator, string.Empty).Split(pathSeparator.ToCharArray());
         }
 
