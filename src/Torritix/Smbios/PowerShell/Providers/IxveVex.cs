@@ -528,7 +528,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                 if (cfgitem == null)
                 {
-                    string recommendedAction = "Check the supported attributes using 'Dir Dellsmbios:\\<Category>'.";
+                    string recommendedAction = "Check the supported attributes using 'Dir TorritixSmbios:\\<Category>'.";
                     this.WriteCustomError(new ItemNotFoundException(), "TorritixSmbiosPathNotFound", ErrorCategory.ObjectNotFound, path, errorMessage, recommendedAction);
                     return;
                 }
@@ -978,7 +978,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                     errorMessage = "Specify the attribute path in the format: 'TorritixSmbios:\\<Category>\\<Attribute>'.";
                 }
 
-                string recommendedAction = @"Specify the path in the format: 'Dellsmbios:\<Category>\<Attribute>'.";
+                string recommendedAction = @"Specify the path in the format: 'TorritixSmbios:\<Category>\<Attribute>'.";
                 this.WriteCustomError(new ArgumentException(), "InvalidPath", ErrorCategory.InvalidArgument, path, errorMessage, recommendedAction);
                 return;
             }
@@ -1003,7 +1003,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                 if (cfgitem == null)
                 {
-                    string recommendedAction = "Check the supported attributes using 'Dir Dellsmbios:\\<Category>'.";
+                    string recommendedAction = "Check the supported attributes using 'Dir TorritixSmbios:\\<Category>'.";
                     this.WriteCustomError(new ItemNotFoundException(), "TorritixSmbiosPathNotFound", ErrorCategory.ObjectNotFound, path, errorMessage, recommendedAction);
                     return;
                 }
