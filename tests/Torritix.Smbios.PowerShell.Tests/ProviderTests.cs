@@ -32,10 +32,16 @@ namespace Torritix.Smbios.PowerShell.Tests
             return output.Select(o => o.ToString()).ToArray();
         }
 
+        // The error ids the provider gave, without the cmdlet that PowerShell appends after a comma.
+        private static string[] ErrorIds(List<ErrorRecord> errors)
+        {
+            return errors.Select(e => e.FullyQualifiedErrorId.Split(',')[0]).ToArray();
+        }
+
         private static void AssertRefused(string script, string errorId, string check, string expected)
         {
             var result = Run(script + "; " + check);
-            Assert.StartsWith(errorId + ",", Assert.Single(result.Errors).FullyQualifiedErrorId);
+            Assert.Equal(new[] { errorId }, ErrorIds(result.Errors));
             Assert.Equal(expected, result.Output.Last().ToString());
         }
 
@@ -176,7 +182,7 @@ Set-Item TorritixSmbios:\SystemConfiguration\AutoOnHour 6 -PasswordSecure (Conve
             Assert.Equal(new[] { "7", "7", "5", "6" }, Strings(result.Output));
             Assert.Equal(
                 new[] { "PasswordSetButNotProvided", "SMBIOSWriteFailed" },
-                result.Errors.Select(e => e.FullyQualifiedErrorId.Split(',')[0]));
+                ErrorIds(result.Errors));
         }
 
         [Fact]
@@ -191,7 +197,7 @@ Set-Item TorritixSmbios:\BootSequence\BootSequence '9'; & $check");
             Assert.Equal(new[] { "3,1,2", "2,1,3", "2,1,3", "2,1,3" }, Strings(result.Output));
             Assert.Equal(
                 new[] { "InCorrectBootOrder", "MetaDataError" },
-                result.Errors.Select(e => e.FullyQualifiedErrorId.Split(',')[0]));
+                ErrorIds(result.Errors));
         }
 
         [Fact]
@@ -202,7 +208,7 @@ Set-Item $path Monday -StartTime 16:00 -EndTime 15:00 -ChargeStartTime 20:00
 Set-Item $path Monday -StartTime 14:00 -EndTime 17:00 -ChargeStartTime 21:00
 (Get-Item $path).CurrentValue | Where-Object Day -eq Monday | ForEach-Object { $_.StartTime, $_.EndTime, $_.ChargeStartTime -join ' ' }");
 
-            Assert.StartsWith("InvalidPeakShiftTimes,", Assert.Single(result.Errors).FullyQualifiedErrorId);
+            Assert.Equal(new[] { "InvalidPeakShiftTimes" }, ErrorIds(result.Errors));
             Assert.Equal("14:00 17:00 21:00", Assert.Single(result.Output).ToString());
         }
 
@@ -221,7 +227,7 @@ Set-Item $path Monday -StartTime 14:00 -EndTime 17:00 -ChargeStartTime 21:00
 
             Assert.Equal(
                 new[] { "TorritixSmbiosPathNotFound", "PathNotFound" },
-                result.Errors.Select(e => e.FullyQualifiedErrorId.Split(',')[0]));
+                ErrorIds(result.Errors));
             Assert.Empty(result.Output);
         }
     }
