@@ -134,6 +134,17 @@ Test-Path TorritixSmbios:\Security\AdminPassword
 Test-Path TorritixSmbios:\Nowhere\AdminPassword");
 
             Assert.Equal(new[] { "7", "6", "True", "False" }, Strings(result.Output));
+
+            // Tab completion keys the listed children by their paths, so each needs its own.
+            using (System.Management.Automation.PowerShell shell = System.Management.Automation.PowerShell.Create(InitialSessionState.CreateDefault2()))
+            {
+                shell.AddCommand("Import-Module").AddArgument(ModulePath).Invoke();
+                string[] Complete(string input) => CommandCompletion.CompleteInput(input, input.Length, null, shell)
+                    .CompletionMatches.Select(m => m.CompletionText).ToArray();
+
+                Assert.Equal(new[] { "TorritixSmbios:/SystemConfiguration", "TorritixSmbios:/SystemInformation" }, Complete(@"Get-Item TorritixSmbios:\Sys"));
+                Assert.Equal(new[] { "TorritixSmbios:/Security/AdminPassword", "TorritixSmbios:/Security/SystemPassword" }, Complete(@"Get-Item TorritixSmbios:\Security\"));
+            }
         }
 
         [Fact]

@@ -1858,14 +1858,14 @@ namespace Torritix.Smbios.PowerShell.Providers
                 foreach (ConfigDataConfigDataEntryFormSetFormConfigItem mcat in mainsubcategories)
                 {
                     SmbiosCategory smbiosCategoryObject = this.ConstructSmbiosCategoryfromConfigItem(mcat);
-                    this.WriteItemObject(smbiosCategoryObject.Format(), path, true);
+                    this.WriteItemObject(smbiosCategoryObject.Format(), this.MakePath(path, smbiosCategoryObject.Category), true);
                 }
 
                 // For sub-categories
                 foreach (ConfigDataConfigDataEntryFormSetFormConfigItem scat in subcategories)
                 {
                     SmbiosCategory smbiosCategoryObject = this.ConstructSmbiosCategoryfromConfigItem(scat);
-                    this.WriteItemObject(smbiosCategoryObject.Format(), path, true);
+                    this.WriteItemObject(smbiosCategoryObject.Format(), this.MakePath(path, smbiosCategoryObject.Category), true);
                 }
 
                 return;
@@ -1927,7 +1927,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                         attrobject.CurrentValue = pair.Value;
                                     }
 
-                                    this.WriteItemObject(attrobject.Format(), path, false);
+                                    this.WriteItemObject(attrobject.Format(), this.MakePath(path, attrobject.Attribute), false);
                                 }
                             }
                         }
@@ -1966,7 +1966,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                         attrobject.Attribute = pair.Key;
                                         attrobject.CurrentValue = pair.Value;
 
-                                        this.WriteItemObject(attrobject.Format(), path, false);
+                                        this.WriteItemObject(attrobject.Format(), this.MakePath(path, attrobject.Attribute), false);
                                     }
                                 }
                             }
@@ -2005,22 +2005,22 @@ namespace Torritix.Smbios.PowerShell.Providers
                                         if (displayname.ToLower() == PEAKSHIFTDAYCONFIGURATION)
                                         {
                                             PeakShiftConfiguration smbiosAttributeObject = (PeakShiftConfiguration)consoleout;
-                                            this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
+                                            this.WriteItemObject(smbiosAttributeObject.Format(), this.MakePath(path, smbiosAttributeObject.Attribute), false);
                                         }
                                         else if (displayname.ToLower() == ADVANCEDBATTERYCHARGECONFIGURATION)
                                         {
                                             AdvancedBatteryConfiguration smbiosAttributeObject = (AdvancedBatteryConfiguration)consoleout;
-                                            this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
+                                            this.WriteItemObject(smbiosAttributeObject.Format(), this.MakePath(path, smbiosAttributeObject.Attribute), false);
                                         }
                                         else if (displayname.ToLower() == HDDINFO)
                                         {
                                             HDDsInfo smbiosAttributeObject = (HDDsInfo)consoleout;
-                                            this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
+                                            this.WriteItemObject(smbiosAttributeObject.Format(), this.MakePath(path, smbiosAttributeObject.Attribute), false);
                                         }
                                         else
                                         {
                                             BootDeviceSequence smbiosAttributeObject = (BootDeviceSequence)consoleout;
-                                            this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
+                                            this.WriteItemObject(smbiosAttributeObject.Format(), this.MakePath(path, smbiosAttributeObject.Attribute), false);
                                         }
                                     }
                                     else
@@ -2069,7 +2069,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                             }
                                         }
 
-                                        this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
+                                        this.WriteItemObject(smbiosAttributeObject.Format(), this.MakePath(path, smbiosAttributeObject.Attribute), false);
                                     }
                                 }
                             }
