@@ -17,12 +17,19 @@ namespace Torritix.Smbios.PowerShell.Tests
             typeof(ProviderTests).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == "ModuleFolder").Value,
             "Torritix.Smbios.PowerShell.Providers.dll");
 
+        private static System.Management.Automation.PowerShell ImportedShell()
+        {
+            System.Management.Automation.PowerShell shell = System.Management.Automation.PowerShell.Create(InitialSessionState.CreateDefault2());
+            shell.AddCommand("Import-Module").AddArgument(ModulePath).Invoke();
+            shell.Commands.Clear();
+            return shell;
+        }
+
         private static (Collection<PSObject> Output, List<ErrorRecord> Errors) Run(string script)
         {
-            using (System.Management.Automation.PowerShell shell = System.Management.Automation.PowerShell.Create(InitialSessionState.CreateDefault2()))
+            using (System.Management.Automation.PowerShell shell = ImportedShell())
             {
-                shell.AddCommand("Import-Module").AddArgument(ModulePath).AddStatement().AddScript(script);
-                Collection<PSObject> output = shell.Invoke();
+                Collection<PSObject> output = shell.AddScript(script).Invoke();
                 return (output, shell.Streams.Error.ToList());
             }
         }
@@ -136,9 +143,8 @@ Test-Path TorritixSmbios:\Nowhere\AdminPassword");
             Assert.Equal(new[] { "7", "6", "True", "False" }, Strings(result.Output));
 
             // Tab completion keys the listed children by their paths, so each needs its own.
-            using (System.Management.Automation.PowerShell shell = System.Management.Automation.PowerShell.Create(InitialSessionState.CreateDefault2()))
+            using (System.Management.Automation.PowerShell shell = ImportedShell())
             {
-                shell.AddCommand("Import-Module").AddArgument(ModulePath).Invoke();
                 string[] Complete(string input) => CommandCompletion.CompleteInput(input, input.Length, null, shell)
                     .CompletionMatches.Select(m => m.CompletionText).ToArray();
 
