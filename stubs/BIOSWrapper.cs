@@ -26,8 +26,10 @@ namespace Dll_CLI
         private const int DSMB_Invalid_Boot_No = 10002;
         private const int DSMB_Inv_Attr_Val = 10004;
 
-        // SMI result for a password that does not match
+        // SMI results for a password that does not match, and for an HDD or admin password given to change a disk's password
         private const int WRONG_PASSWORD = 2;
+        private const int WRONG_OLD_HDD_PASSWORD = 3;
+        private const int WRONG_ADMIN_PASSWORD_FOR_HDD = 4;
 
         private XElement device;
 
@@ -163,6 +165,17 @@ namespace Dll_CLI
             {
                 device.SetAttributeValue(key == "adminpassword" ? "AdminPassword" : "SystemPassword",
                     value.Length == 0 ? null : value);
+                return;
+            }
+
+            if (key == "hddpassword")
+            {
+                device.SetAttributeValue("HddPassword", value.Length == 0 ? null : value);
+                foreach (XElement disk in Table("HddInfo"))
+                {
+                    disk.SetAttributeValue("PwdProtected", value.Length == 0 ? "No" : "Yes");
+                }
+
                 return;
             }
 
@@ -304,19 +317,30 @@ namespace Dll_CLI
         }
 
         // Checks the given password against the one that guards the change: the admin password
-        // guards everything, the system password guards what the admin password does not.
+        // guards everything, the system password guards what the admin password does not, and a
+        // protected disk's password guards its own change. A disk locked by the admin also needs
+        // the admin password as AdminPassword.
         private bool Authorize(string name, List<KeyValuePair<string, string>> extrparams, ref int response, ref int result)
         {
             string admin = (string)device.Attribute("AdminPassword");
             string system = (string)device.Attribute("SystemPassword");
             string key = Key(name);
-            string guard = key == "adminpassword" ? admin : key == "systempassword" ? system ?? admin : admin ?? system;
+            bool hddGuarded = key == "hddpassword" && device.Attribute("HddPassword") != null;
+            string guard = hddGuarded ? (string)device.Attribute("HddPassword") : key == "adminpassword" ? admin : key == "systempassword" ? system ?? admin : admin ?? system;
             string given = extrparams.FirstOrDefault(p => p.Key == "Password").Value;
 
             if (guard != null && guard != given)
             {
                 response = AUTHENTICATION_ERROR;
-                result = WRONG_PASSWORD;
+                result = hddGuarded ? WRONG_OLD_HDD_PASSWORD : WRONG_PASSWORD;
+                return false;
+            }
+
+            if (key == "hddpassword" && (bool)device.Attribute("AdminLockedHdd") && admin != null &&
+                admin != extrparams.FirstOrDefault(p => p.Key == "AdminPassword").Value)
+            {
+                response = AUTHENTICATION_ERROR;
+                result = WRONG_ADMIN_PASSWORD_FOR_HDD;
                 return false;
             }
 

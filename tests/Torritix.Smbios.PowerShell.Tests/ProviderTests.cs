@@ -149,7 +149,7 @@ Test-Path TorritixSmbios:\Nowhere\AdminPassword");
                     .CompletionMatches.Select(m => m.CompletionText).ToArray();
 
                 Assert.Equal(new[] { "TorritixSmbios:/SystemConfiguration", "TorritixSmbios:/SystemInformation" }, Complete(@"Get-Item TorritixSmbios:\Sys"));
-                Assert.Equal(new[] { "TorritixSmbios:/Security/AdminPassword", "TorritixSmbios:/Security/SystemPassword" }, Complete(@"Get-Item TorritixSmbios:\Security\"));
+                Assert.Equal(new[] { "TorritixSmbios:/Security/AdminPassword", "TorritixSmbios:/Security/HddPassword", "TorritixSmbios:/Security/SystemPassword" }, Complete(@"Get-Item TorritixSmbios:\Security\"));
             }
         }
 
@@ -200,6 +200,23 @@ Set-Item TorritixSmbios:\SystemConfiguration\AutoOnHour 6 -PasswordSecure (Conve
             Assert.Equal(
                 new[] { "PasswordSetButNotProvided", "SMBIOSWriteFailed" },
                 ErrorIds(result.Errors));
+
+            // The HDD password has its own length rule, protects the disk, and guards its own change.
+            var hdd = Run(@"$path = 'TorritixSmbios:\Security\HddPassword'
+$check = { (Get-Item TorritixSmbios:\SystemInformation\HddInfo).CurrentValue.PwdProtected }
+Set-Item $path ('y' * 40); Set-Item $path ''; & $check
+Set-Item $path Disk1234; & $check
+Set-Item $path Disk5678
+Set-Item $path Disk5678 -Password wrong
+Set-Item $path Disk5678 -Password Disk1234
+Set-Item $path Disk9999 -Password Disk5678");
+
+            Assert.Equal(new[] { "No", "Yes" }, Strings(hdd.Output));
+            Assert.Equal(
+                new[] { "NewPasswordNotInRange", "NewPasswordNotInRange", "PasswordSetButNotProvided", "SMBIOSWriteFailed" },
+                ErrorIds(hdd.Errors));
+            Assert.Equal("HDD Password must contain minimum 1, and maximum 32 characters.", hdd.Errors[0].ErrorDetails.Message);
+            Assert.Equal("Old password is not correct.", hdd.Errors[3].ErrorDetails.Message);
         }
 
         [Fact]

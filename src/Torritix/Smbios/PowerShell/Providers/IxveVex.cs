@@ -2887,7 +2887,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                     inRange = false;
                 }
             }
-            else if (string.Equals(displayname, HDDPASSWORD))
+            else if (string.Equals(displayname.ToLower(), HDDPASSWORD))
             {
                 if (valueToSet.Length < hddMinLength || valueToSet.Length > hddMaxLength)
                 {
