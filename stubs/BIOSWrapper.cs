@@ -324,9 +324,10 @@ namespace Dll_CLI
         {
             string admin = (string)device.Attribute("AdminPassword");
             string system = (string)device.Attribute("SystemPassword");
+            string hdd = (string)device.Attribute("HddPassword");
             string key = Key(name);
-            bool hddGuarded = key == "hddpassword" && device.Attribute("HddPassword") != null;
-            string guard = hddGuarded ? (string)device.Attribute("HddPassword") : key == "adminpassword" ? admin : key == "systempassword" ? system ?? admin : admin ?? system;
+            bool hddGuarded = key == "hddpassword" && hdd != null;
+            string guard = hddGuarded ? hdd : key == "adminpassword" ? admin : key == "systempassword" ? system ?? admin : admin ?? system;
             string given = extrparams.FirstOrDefault(p => p.Key == "Password").Value;
 
             if (guard != null && guard != given)
