@@ -94,9 +94,12 @@ namespace Torritix.Smbios.PowerShell.Tests
         [Fact]
         public void GetItemPropertyReturnsTheProperty()
         {
-            var result = Run(@"(Get-ItemProperty TorritixSmbios:\SystemConfiguration\AutoOnHour -Name CurrentValue).CurrentValue");
+            var result = Run(@"(Get-ItemProperty TorritixSmbios:\SystemConfiguration\AutoOnHour -Name CurrentValue).CurrentValue
+(Get-ItemProperty TorritixSmbios:\).Name
+Get-ItemProperty TorritixSmbios:\SystemConfiguration\Nothing");
 
-            Assert.Equal("7", Assert.Single(result.Output).ToString());
+            Assert.Equal(new[] { "7", "TorritixSmbios" }, Strings(result.Output));
+            Assert.Equal(new[] { "TorritixSmbiosPathNotFound" }, ErrorIds(result.Errors));
         }
 
         [Fact]

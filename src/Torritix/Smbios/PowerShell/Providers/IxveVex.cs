@@ -590,10 +590,11 @@ namespace Torritix.Smbios.PowerShell.Providers
                     {
                         smbiosAttributeObject.CurrentValue = "Unknown";
 
-                        ManagementObjectSearcher mgmtObjs = new ManagementObjectSearcher("SELECT FreePhysicalMemory FROM Win32_OperatingSystem");
-                        if ((mgmtObjs != null) && (mgmtObjs.Get().Count != 0))
+                        using ManagementObjectSearcher mgmtObjs = new ManagementObjectSearcher("SELECT FreePhysicalMemory FROM Win32_OperatingSystem");
+                        using ManagementObjectCollection freeMemoryResults = mgmtObjs.Get();
+                        if ((mgmtObjs != null) && (freeMemoryResults.Count != 0))
                         {
-                            ManagementObject managementObject = mgmtObjs.Get().Cast<ManagementObject>().Select(x => x).ToList().FirstOrDefault();
+                            using ManagementObject managementObject = freeMemoryResults.Cast<ManagementObject>().Select(x => x).ToList().FirstOrDefault();
                             double memoryvalue = Convert.ToInt64(managementObject["FreePhysicalMemory"].ToString(), 10);
 
                             smbiosAttributeObject.CurrentValue = string.Format("{0:F1}", memoryvalue / (1024 * 1024));
@@ -651,10 +652,12 @@ namespace Torritix.Smbios.PowerShell.Providers
                         uint actualbatterycount = 0;
                         dbiosDrive.ManagedWrapper.GetBatteryCount(ref actualbatterycount);
 
-                        ManagementClass mc = new ManagementClass("Win32_Battery");
-                        foreach (ManagementObject mo in mc.GetInstances())
+                        using ManagementClass mc = new ManagementClass("Win32_Battery");
+                        using ManagementObjectCollection batteryInstances = mc.GetInstances();
+                        foreach (ManagementObject mo in batteryInstances)
                         {
                             win32batterycount++;
+                            mo.Dispose();
                         }
 
                         if (win32batterycount == 0)
@@ -2544,12 +2547,12 @@ namespace Torritix.Smbios.PowerShell.Providers
                 return fullPath;
             }
 
-            if (!fullPath.Contains(fullBasePath))
+            if (!fullPath.StartsWith(fullBasePath))
             {
-                return null;
+                return base.NormalizeRelativePath(path, basepath);
             }
 
-            return fullPath.Substring(fullBasePath.Length + pathSeparator.Length);
+            return fullPath.Substring(Math.Min(fullPath.Length, fullBasePath.Length + pathSeparator.Length));
         }
 
         /// <summary>
@@ -3718,6 +3721,11 @@ namespace Torritix.Smbios.PowerShell.Providers
         {
             // If the path is an attribute,its value will be the current value of the attribute
             this.WriteVerbose("Performing operation Get-ItemProperty on path " + path);
+            if (this.PathIsDrive(path))
+            {
+                this.WriteItemObject(this.PSDriveInfo, path, true);
+                return;
+            }
 
             string categorytitle;
             string attributename;
@@ -3732,6 +3740,13 @@ namespace Torritix.Smbios.PowerShell.Providers
                 // having a  look at the cfgitem is a must condition because we want to know the type of the attribute
                 bool aliasNameFound = false;
                 ConfigDataConfigDataEntryFormSetFormConfigItem cfgitem = this.GetAttributeConfigItem(categorytitle, attributename, out aliasNameFound);
+
+                if (cfgitem == null)
+                {
+                    string recommendedAction = "Check the supported attributes using 'Dir TorritixSmbios:\\<Category>'.";
+                    this.WriteCustomError(new ItemNotFoundException(), "TorritixSmbiosPathNotFound", ErrorCategory.ObjectNotFound, path, errorMessage, recommendedAction);
+                    return;
+                }
 
                 List<string> PossibleValues = new List<string>();
                 this.GetPossibleValues(cfgitem, PossibleValues);
