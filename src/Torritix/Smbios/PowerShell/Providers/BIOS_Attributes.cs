@@ -137,12 +137,12 @@ namespace Torritix.Smbios.PowerShell.Providers
             // PowerShell's default formatter looks for a property set with exactly the name
             // DefaultDisplayPropertySet inside PSStandardMembers; under any other name the set
             // would be ignored and all properties would be listed.
-            PSPropertySet setFortsSet = new PSPropertySet("DefaultDisplayPropertySet",
-                                                           propertySetNames);
+            PSPropertySet defaultDisplaySet = new PSPropertySet("DefaultDisplayPropertySet",
+                                                                 propertySetNames);
 
             // The PSStandardMembers is how PowerShell knows about
             // intrinsic formatting on objects
-            PSMemberInfo[] standardMembers = new PSMemberInfo[] { setFortsSet };
+            PSMemberInfo[] standardMembers = new PSMemberInfo[] { defaultDisplaySet };
 
             // Apply the PSStandardMembers to the outer object
             result.Members.Add(new PSMemberSet("PSStandardMembers", standardMembers));
@@ -184,12 +184,12 @@ namespace Torritix.Smbios.PowerShell.Providers
         {
             PSObject result = new PSObject(this);
 
-            PSPropertySet setFortsSet = new PSPropertySet("DefaultDisplayPropertySet",
-                                                           new string[] { "Category", "Description" });
+            PSPropertySet defaultDisplaySet = new PSPropertySet("DefaultDisplayPropertySet",
+                                                                 new string[] { "Category", "Description" });
 
             // The PSStandardMembers is how PowerShell knows about
             // intrinsic formatting on objects
-            PSMemberInfo[] standardMembers = new PSMemberInfo[] { setFortsSet };
+            PSMemberInfo[] standardMembers = new PSMemberInfo[] { defaultDisplaySet };
 
             // Apply the PSStandardMembers to the outer object
             result.Members.Add(new PSMemberSet("PSStandardMembers", standardMembers));
@@ -330,12 +330,12 @@ namespace Torritix.Smbios.PowerShell.Providers
             {
                 propertySetNames = new string[] { "Attribute", "ShortDescription", "CurrentValue" };
             }
-            PSPropertySet setFortsSet = new PSPropertySet("DefaultDisplayPropertySet",
-                                                           propertySetNames);
+            PSPropertySet defaultDisplaySet = new PSPropertySet("DefaultDisplayPropertySet",
+                                                                 propertySetNames);
 
             // The PSStandardMembers is how PowerShell knows about
             // intrinsic formatting on objects
-            PSMemberInfo[] standardMembers = new PSMemberInfo[] { setFortsSet };
+            PSMemberInfo[] standardMembers = new PSMemberInfo[] { defaultDisplaySet };
 
             // Apply the PSStandardMembers to the outer object
             result.Members.Add(new PSMemberSet("PSStandardMembers", standardMembers));
@@ -430,12 +430,12 @@ namespace Torritix.Smbios.PowerShell.Providers
             {
                 propertySetNames = new string[] { "Attribute", "ShortDescription", "CurrentValue" };
             }
-            PSPropertySet setFortsSet = new PSPropertySet("DefaultDisplayPropertySet",
-                                                           propertySetNames);
+            PSPropertySet defaultDisplaySet = new PSPropertySet("DefaultDisplayPropertySet",
+                                                                 propertySetNames);
 
             // The PSStandardMembers is how PowerShell knows about
             // intrinsic formatting on objects
-            PSMemberInfo[] standardMembers = new PSMemberInfo[] { setFortsSet };
+            PSMemberInfo[] standardMembers = new PSMemberInfo[] { defaultDisplaySet };
 
             // Apply the PSStandardMembers to the outer object
             result.Members.Add(new PSMemberSet("PSStandardMembers", standardMembers));
@@ -532,12 +532,12 @@ namespace Torritix.Smbios.PowerShell.Providers
             {
                 propertySetNames = new string[] { "Attribute", "ShortDescription", "CurrentValue" };
             }
-            PSPropertySet setFortsSet = new PSPropertySet("DefaultDisplayPropertySet",
-                                                           propertySetNames);
+            PSPropertySet defaultDisplaySet = new PSPropertySet("DefaultDisplayPropertySet",
+                                                                 propertySetNames);
 
             // The PSStandardMembers is how PowerShell knows about
             // intrinsic formatting on objects
-            PSMemberInfo[] standardMembers = new PSMemberInfo[] { setFortsSet };
+            PSMemberInfo[] standardMembers = new PSMemberInfo[] { defaultDisplaySet };
 
             // Apply the PSStandardMembers to the outer object
             result.Members.Add(new PSMemberSet("PSStandardMembers", standardMembers));
@@ -632,12 +632,12 @@ namespace Torritix.Smbios.PowerShell.Providers
             {
                 propertySetNames = new string[] { "Attribute", "ShortDescription", "CurrentValue" };
             }
-            PSPropertySet setFortsSet = new PSPropertySet("DefaultDisplayPropertySet",
-                                                           propertySetNames);
+            PSPropertySet defaultDisplaySet = new PSPropertySet("DefaultDisplayPropertySet",
+                                                                 propertySetNames);
 
             // The PSStandardMembers is how PowerShell knows about
             // intrinsic formatting on objects
-            PSMemberInfo[] standardMembers = new PSMemberInfo[] { setFortsSet };
+            PSMemberInfo[] standardMembers = new PSMemberInfo[] { defaultDisplaySet };
 
             // Apply the PSStandardMembers to the outer object
             result.Members.Add(new PSMemberSet("PSStandardMembers", standardMembers));

@@ -220,7 +220,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
             string xmlcontents = string.Empty;
             driveInfo.ManagedWrapper.GetXMLBuffer(out xmlcontents);
-            cfgdata = xmlTest.DeserializeFromString(xmlcontents);
+            cfgdata = ConfigDataXml.DeserializeFromString(xmlcontents);
             TorritixSmbiosDriveInfo globaldi = driveInfo;
 
             // Sets the ACRcvry tokens status and other flags
@@ -255,14 +255,14 @@ namespace Torritix.Smbios.PowerShell.Providers
                             (cfgitem.Type.ToUpper() == "INTEGER") ||
                             (cfgitem.Type.ToUpper() == "STRING" && name_from_bios_exd != "BootList" && name_from_bios_exd != "Asset"))
                             {
-                                AttributeType troop = AttributeType.Enumeration;
+                                AttributeType attributeType = AttributeType.Enumeration;
                                 if (cfgitem.Type.ToUpper() == "INTEGER")
                                 {
-                                    troop = AttributeType.Integer;
+                                    attributeType = AttributeType.Integer;
                                 }
                                 else if (cfgitem.Type.ToUpper() == "STRING")
                                 {
-                                    troop = AttributeType.String;
+                                    attributeType = AttributeType.String;
                                 }
 
                                 int indof_displayname = GetItemOffset(cfgitem.ItemsElementName, ItemsChoiceType1.DisplayName);
@@ -301,7 +301,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                                 bool isattribute_read_via_alias = false;
 
-                                int status_of_pldm_interfa_call = globaldi.ManagedWrapper.GetAttributeDetails(name_from_bios_exd, (uint)troop, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
+                                int status_of_pldm_interfa_call = globaldi.ManagedWrapper.GetAttributeDetails(name_from_bios_exd, (uint)attributeType, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
 
                                 // There is chance for the attributes with the alias factory.
                                 // The above call might contain the actual name as well as the alias name and having both of them are MANDATORY.
@@ -314,7 +314,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                                     // As status_of_pldm_interfa_call has FAILED that means name is non existent and the corresponding data has been stored under alias name
                                     // so there has not been a case where NO VALUE is present.
-                                    status_of_pldm_interfa_call = globaldi.ManagedWrapper.GetAttributeDetails(alias_name_from_bios_exd, (uint)troop, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
+                                    status_of_pldm_interfa_call = globaldi.ManagedWrapper.GetAttributeDetails(alias_name_from_bios_exd, (uint)attributeType, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
                                 }
 
                                 if (status_of_pldm_interfa_call == 0 && PossibleValues != null)
@@ -533,9 +533,9 @@ namespace Torritix.Smbios.PowerShell.Providers
                     return;
                 }
 
-                object smoprop = this.ConstructAttributeObject(categorytitle, cfgitem);
+                object attributeObject = this.ConstructAttributeObject(categorytitle, cfgitem);
 
-                if (smoprop == null)
+                if (attributeObject == null)
                 {
                     return;
                 }
@@ -549,33 +549,33 @@ namespace Torritix.Smbios.PowerShell.Providers
                 {
                     if (attributename.ToLower() == "peakshiftdayconfiguration")
                     {
-                        PeakShiftConfiguration smbiosAttributeObject = (PeakShiftConfiguration)smoprop;
+                        PeakShiftConfiguration smbiosAttributeObject = (PeakShiftConfiguration)attributeObject;
                         this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
                         return;
                     }
                     else if (attributename.ToLower() == "advancedbatterychargeconfiguration")
                     {
-                        AdvancedBatteryConfiguration smbiosAttributeObject = (AdvancedBatteryConfiguration)smoprop;
+                        AdvancedBatteryConfiguration smbiosAttributeObject = (AdvancedBatteryConfiguration)attributeObject;
                         this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
                         return;
                     }
                     else if (attributename.ToLower() == "hddinfo")
                     {
-                        HDDsInfo smbiosAttributeObject = (HDDsInfo)smoprop;
+                        HDDsInfo smbiosAttributeObject = (HDDsInfo)attributeObject;
                         this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
                         return;
                     }
                     else
                     {
                         this.WriteVerbose("Boot order is sequenced as per the device number of each boot device in the bootsequence.");
-                        BootDeviceSequence smbiosAttributeObject = (BootDeviceSequence)smoprop;
+                        BootDeviceSequence smbiosAttributeObject = (BootDeviceSequence)attributeObject;
                         this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
                         return;
                     }
                 }
                 else
                 {
-                    SmbiosAttribute smbiosAttributeObject = (SmbiosAttribute)smoprop;
+                    SmbiosAttribute smbiosAttributeObject = (SmbiosAttribute)attributeObject;
 
                     if (smbiosAttributeObject.Attribute.ToLower() == EXPRESSSERVICECODE)
                     {
@@ -948,7 +948,7 @@ namespace Torritix.Smbios.PowerShell.Providers
         {
             string attributeCategory;
             int response_code = -1;
-            int unsecure_to_secure_workaround_ref = -3;
+            int cbRes1 = -3;
 
             TorritixSmbiosDriveInfo driveInfo = this.PSDriveInfo as TorritixSmbiosDriveInfo;
 
@@ -1334,7 +1334,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                         }
                     }
 
-                    driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                    driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref cbRes1);
                 }
                 else
                 {
@@ -1365,7 +1365,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                 return;
                             }
 
-                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref cbRes1);
                         }
                         else if (displayname.ToLower() == ADVANCEDBATTERYCHARGECONFIGURATION)
                         {
@@ -1385,7 +1385,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                 return;
                             }
 
-                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref cbRes1);
                         }
                         else
                         {
@@ -1431,7 +1431,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                 }
                             }
 
-                            driveInfo.ManagedWrapper.SetBootOrder(attributeCategory, displayname, Duplicate_bootorder_element_checkpoint, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                            driveInfo.ManagedWrapper.SetBootOrder(attributeCategory, displayname, Duplicate_bootorder_element_checkpoint, extrparams, ref response_code, ref cbRes1);
                         }
                     }
                     else if (type.Equals("String", StringComparison.OrdinalIgnoreCase))
@@ -1442,11 +1442,11 @@ namespace Torritix.Smbios.PowerShell.Providers
                             return;
                         }
 
-                        driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, atttName, valueToSet, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                        driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, atttName, valueToSet, extrparams, ref response_code, ref cbRes1);
                     }
                     else if (type.Equals("Enumeration", StringComparison.OrdinalIgnoreCase))
                     {
-                        driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, attributename, valueToSet, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                        driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, attributename, valueToSet, extrparams, ref response_code, ref cbRes1);
                     }
                     else if (type.Equals("Integer", StringComparison.OrdinalIgnoreCase))
                     {
@@ -1458,17 +1458,17 @@ namespace Torritix.Smbios.PowerShell.Providers
                                 return;
                             }
 
-                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, displayname, valueToSet, extrparams, ref response_code, ref cbRes1);
                         }
                         else
                         {
-                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, attributename, valueToSet, extrparams, ref response_code, ref unsecure_to_secure_workaround_ref);
+                            driveInfo.ManagedWrapper.SetCurrentValue(attributeCategory, attributename, valueToSet, extrparams, ref response_code, ref cbRes1);
                         }
                     }
                 }
 
                 // an error raised before the BIOS interface was reached (nothing was actually set)
-                if (this.IsPreHapiError(unsecure_to_secure_workaround_ref) == true)
+                if (this.IsPreHapiError(cbRes1) == true)
                 {
                     this.WriteCustomError(new InvalidOperationException(), "MetaDataError", ErrorCategory.InvalidData, path, errorMessage);
                     return;
@@ -1477,7 +1477,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                 if (this.HasBIOSIntfReturnedError(response_code))
                 {
                     CallingInterfaceFunction ciCheck = attr.BiosMappingCI.ciWrite;
-                    this.ProcessResponseNumbers(ciCheck.cbClass, ciCheck.cbSelect, unsecure_to_secure_workaround_ref);
+                    this.ProcessResponseNumbers(ciCheck.cbClass, ciCheck.cbSelect, cbRes1);
                     this.WriteCustomError(new InvalidOperationException(), "SMBIOSWriteFailed", ErrorCategory.WriteError, path, errorMessage);
                     return;
                 }
@@ -1815,18 +1815,18 @@ namespace Torritix.Smbios.PowerShell.Providers
             {
                 if (cfgitem.Items[0].ToString().ToLower() == tokenName.ToLower())
                 {
-                    int displaynameomema = 0;
+                    int displaynameIndex = 0;
 
                     foreach (ItemsChoiceType1 type in cfgitem.ItemsElementName)
                     {
                         if (type == ItemsChoiceType1.DisplayName)
                         {
-                            _displayname = ((ConfigDataConfigDataEntryFormSetFormConfigItemDisplayName)cfgitem.Items[displaynameomema]).Value;
+                            _displayname = ((ConfigDataConfigDataEntryFormSetFormConfigItemDisplayName)cfgitem.Items[displaynameIndex]).Value;
                             break;
                         }
                         else
                         {
-                            displaynameomema++;
+                            displaynameIndex++;
                         }
                     }
 
@@ -2084,13 +2084,13 @@ namespace Torritix.Smbios.PowerShell.Providers
             }
             else if (this.PathIsAttribute(path, out categorytitle, out attributename))
             {
-                PSObject boutpath = new PSObject();
-                boutpath.Properties.Add(new PSNoteProperty("Attribute", attributename));
+                PSObject attributeOutput = new PSObject();
+                attributeOutput.Properties.Add(new PSNoteProperty("Attribute", attributename));
 
                 // currentvalue.
                 string attributeCurrentValue;
                 driveInfo.ManagedWrapper.GetCurrentValue(categorytitle, attributename, out attributeCurrentValue);
-                boutpath.Properties.Add(new PSNoteProperty("CurrentValue", attributeCurrentValue));
+                attributeOutput.Properties.Add(new PSNoteProperty("CurrentValue", attributeCurrentValue));
 
                 // had there been a post token operation then there might be something with not having the current value
                 if (string.IsNullOrEmpty(attributeCurrentValue))
@@ -2098,7 +2098,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                     return;
                 }
 
-                this.WriteItemObject(boutpath, path, false);
+                this.WriteItemObject(attributeOutput, path, false);
                 return;
             }
         }
@@ -3751,12 +3751,12 @@ namespace Torritix.Smbios.PowerShell.Providers
                 List<string> PossibleValues = new List<string>();
                 this.GetPossibleValues(cfgitem, PossibleValues);
 
-                object smoprop = this.ConstructAttributeObject(categorytitle, cfgitem);
+                object attributeObject = this.ConstructAttributeObject(categorytitle, cfgitem);
 
-                if (smoprop != null)
+                if (attributeObject != null)
                 {
                     // PropertyCmdletReturnObject
-                    this.WritePropertyObject(smoprop, path);
+                    this.WritePropertyObject(attributeObject, path);
                 }
 
                 return;

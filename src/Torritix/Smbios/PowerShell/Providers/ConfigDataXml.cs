@@ -8,7 +8,7 @@ using System.IO;
 
 namespace Torritix.Smbios.PowerShell.Providers
 {
-    public class xmlTest
+    public class ConfigDataXml
     {
         public static ConfigData DeserializeFromString(string xmlbuffer)
         {
