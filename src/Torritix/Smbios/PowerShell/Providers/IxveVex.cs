@@ -221,13 +221,12 @@ namespace Torritix.Smbios.PowerShell.Providers
             string xmlcontents = string.Empty;
             driveInfo.ManagedWrapper.GetXMLBuffer(out xmlcontents);
             cfgdata = ConfigDataXml.DeserializeFromString(xmlcontents);
-            TorritixSmbiosDriveInfo globaldi = driveInfo;
 
             // Sets the ACRcvry tokens status and other flags
-            globaldi.Acrcvry_Wakeonac_Flag = globaldi.ManagedWrapper.IsTokenSupported(ACRECOVERY_LAST);
-            globaldi.CpuCore_TokenSupported_Flag = globaldi.ManagedWrapper.IsTokenSupported(CPUCORE_TOKEN);
-            globaldi.MultiCoreSupport_Cores1_Token_Flag = globaldi.ManagedWrapper.IsTokenSupported(MULTICORESUPPORT_CORES1_TOKEN);
-            globaldi.AssetTag_MaxLength = globaldi.ManagedWrapper.GetAssetMaxValue();
+            driveInfo.Acrcvry_Wakeonac_Flag = driveInfo.ManagedWrapper.IsTokenSupported(ACRECOVERY_LAST);
+            driveInfo.CpuCore_TokenSupported_Flag = driveInfo.ManagedWrapper.IsTokenSupported(CPUCORE_TOKEN);
+            driveInfo.MultiCoreSupport_Cores1_Token_Flag = driveInfo.ManagedWrapper.IsTokenSupported(MULTICORESUPPORT_CORES1_TOKEN);
+            driveInfo.AssetTag_MaxLength = driveInfo.ManagedWrapper.GetAssetMaxValue();
 
             bool ispldminterface = false;
             foreach (ConfigDataConfigDataEntryFormSetForm form in cfgdata.ConfigDataEntry.FormSet.Form)
@@ -247,7 +246,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                             alias_name_from_bios_exd = cfgitem.Items[offset_of_aliasname].ToString();
                         }
 
-                        globaldi.ManagedWrapper.IsBIOSPlatformPLDMCapable(out ispldminterface);
+                        driveInfo.ManagedWrapper.IsBIOSPlatformPLDMCapable(out ispldminterface);
                         if (ispldminterface)
                         {
                             // Those values which are to be dealth with PLDM interface have to be converted here from string to typed PS objects
@@ -301,7 +300,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                                 bool isattribute_read_via_alias = false;
 
-                                int status_of_pldm_interfa_call = globaldi.ManagedWrapper.GetAttributeDetails(name_from_bios_exd, (uint)attributeType, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
+                                int status_of_pldm_interfa_call = driveInfo.ManagedWrapper.GetAttributeDetails(name_from_bios_exd, (uint)attributeType, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
 
                                 // There is chance for the attributes with the alias factory.
                                 // The above call might contain the actual name as well as the alias name and having both of them are MANDATORY.
@@ -314,7 +313,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                                     // As status_of_pldm_interfa_call has FAILED that means name is non existent and the corresponding data has been stored under alias name
                                     // so there has not been a case where NO VALUE is present.
-                                    status_of_pldm_interfa_call = globaldi.ManagedWrapper.GetAttributeDetails(alias_name_from_bios_exd, (uint)attributeType, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
+                                    status_of_pldm_interfa_call = driveInfo.ManagedWrapper.GetAttributeDetails(alias_name_from_bios_exd, (uint)attributeType, out CurrentDisplayValue, out CurrentValue, out NormalizedValue, out PossibleValues);
                                 }
 
                                 if (status_of_pldm_interfa_call == 0 && PossibleValues != null)
@@ -340,7 +339,6 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                                     // modifiy the CurrentDisplayValue here in configitem array
                                     ConfigDataConfigDataEntryFormSetFormConfigItemDisplayName CurrentDisplayValue_xml = new ConfigDataConfigDataEntryFormSetFormConfigItemDisplayName();
-                                    ConfigDataConfigDataEntryFormSetFormConfigItemHelp mm = new ConfigDataConfigDataEntryFormSetFormConfigItemHelp();
                                     CurrentDisplayValue_xml.Lang = "en-US";
                                     CurrentDisplayValue_xml.Value = CurrentDisplayValue;
                                     newarray[incrementor++] = CurrentDisplayValue_xml;
@@ -425,11 +423,11 @@ namespace Torritix.Smbios.PowerShell.Providers
 
                         if (supported_attributes.Count > 0)
                         {
-                            globaldi.AttributeUsingPLDM = supported_attributes;
+                            driveInfo.AttributeUsingPLDM = supported_attributes;
                         }
                         else
                         {
-                            globaldi.AttributeUsingPLDM = null;
+                            driveInfo.AttributeUsingPLDM = null;
                         }
                     }
                 }
@@ -439,7 +437,6 @@ namespace Torritix.Smbios.PowerShell.Providers
 
             foreach (ConfigDataConfigDataEntryFormSetForm frm in cfgdata.ConfigDataEntry.FormSet.Form)
             {
-                string displaytitle_str = frm.DisplayTitle.Value;
                 if (frm.ConfigItem == null)
                 {
                     string message1 = "Category '" + frm.DisplayTitle.Value + "' does not contain any supported attributes.";
@@ -1981,13 +1978,9 @@ namespace Torritix.Smbios.PowerShell.Providers
                             // 3. update the current value from output - all this information has to be set inside bios.exd config data items
                             // 4. then run another loop to format each of the attribute(most of execution time is likely going to be consumed here)
                             string displayname = string.Empty;
-                            string currentvalue = string.Empty;
-                            string currentdisplayvalue = string.Empty;
 
                             foreach (ConfigDataConfigDataEntryFormSetFormConfigItem cfgitem in formref.ConfigItem)
                             {
-                                List<string> PossibleValues = new List<string>();
-                                List<string> UnsupportedPossibleValues = new List<string>();
                                 string type = cfgitem.Type;
 
                                 for (int i = 0; i < cfgitem.Items.Length; i++)
@@ -2394,13 +2387,8 @@ namespace Torritix.Smbios.PowerShell.Providers
                         // per category associcated with the 'GROUP' display value in the bios.exd
                         string strtempkeeper = string.Empty;
 
-                        string strtemptypekeeper = string.Empty;
-                        string strtempdisplaynamekeeper = string.Empty;
-
                         foreach (ConfigDataConfigDataEntryFormSetFormConfigItem cfgitem in formref.ConfigItem)
                         {
-                            List<string> pv = new List<string>();
-                            string type = cfgitem.Type;
                             strtempkeeper = cfgitem.Items[0].ToString();
 
                             if (this.CheckTabAutoCompletionOfAttribute(categorytitle, cfgitem) == true)
@@ -2471,7 +2459,6 @@ namespace Torritix.Smbios.PowerShell.Providers
                 string dependee_attr_str = readonlyifnotdependency.attname;
                 string dependee_attr_value_str = readonlyifnotdependency.attvalue;
 
-                List<string> PossibleValues = new List<string>();
                 string current_dependee_attr_value;
                 driveInfo.ManagedWrapper.GetCurrentValue(categoryName, dependee_attr_str, out current_dependee_attr_value);
                 current_dependee_attr_value = current_dependee_attr_value.Replace(" ", string.Empty);
