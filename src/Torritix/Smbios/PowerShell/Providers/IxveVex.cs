@@ -578,7 +578,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                     {
                         string svc_tag_string = string.Empty;
                         dbiosDrive.ManagedWrapper.GetCurrentValue(SYSTEMINFORMATION, SVCTAG, out svc_tag_string);
-                        smbiosAttributeObject.CurrentValue = Convert.ToString(NumberToDecimalBase(svc_tag_string, 36));
+                        smbiosAttributeObject.CurrentValue = NumberToDecimalBase(svc_tag_string, 36);
                         this.WriteItemObject(smbiosAttributeObject.Format(), path, false);
                         return;
                     }
@@ -591,7 +591,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                         using ManagementObjectCollection freeMemoryResults = mgmtObjs.Get();
                         if ((mgmtObjs != null) && (freeMemoryResults.Count != 0))
                         {
-                            using ManagementObject managementObject = freeMemoryResults.Cast<ManagementObject>().Select(x => x).ToList().FirstOrDefault();
+                            using ManagementObject managementObject = freeMemoryResults.Cast<ManagementObject>().ToList().FirstOrDefault();
                             double memoryvalue = Convert.ToInt64(managementObject["FreePhysicalMemory"].ToString(), 10);
 
                             smbiosAttributeObject.CurrentValue = string.Format("{0:F1}", memoryvalue / (1024 * 1024));
@@ -2027,7 +2027,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                         {
                                             string svc_tag_string = string.Empty;
                                             driveInfo.ManagedWrapper.GetCurrentValue(SYSTEMINFORMATION, SVCTAG, out svc_tag_string);
-                                            smbiosAttributeObject.CurrentValue = Convert.ToString(NumberToDecimalBase(svc_tag_string, 36));
+                                            smbiosAttributeObject.CurrentValue = NumberToDecimalBase(svc_tag_string, 36);
                                         }
                                         else if (smbiosAttributeObject.Attribute.ToLower() == "memoryavailable")
                                         {
@@ -2035,7 +2035,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                                             ManagementObjectSearcher mgmtObjs = new ManagementObjectSearcher("SELECT FreePhysicalMemory FROM Win32_OperatingSystem");
                                             if ((mgmtObjs != null) && (mgmtObjs.Get().Count != 0))
                                             {
-                                                ManagementObject managementObject = mgmtObjs.Get().Cast<ManagementObject>().Select(x => x).ToList().FirstOrDefault();
+                                                ManagementObject managementObject = mgmtObjs.Get().Cast<ManagementObject>().ToList().FirstOrDefault();
                                                 double memoryvalue = Convert.ToInt64(managementObject["FreePhysicalMemory"].ToString(), 10);
                                                 smbiosAttributeObject.CurrentValue = string.Format("{0:F1}", memoryvalue / (1024 * 1024));
                                                 smbiosAttributeObject.CurrentValue += " GB";
@@ -2463,7 +2463,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                 driveInfo.ManagedWrapper.GetCurrentValue(categoryName, dependee_attr_str, out current_dependee_attr_value);
                 current_dependee_attr_value = current_dependee_attr_value.Replace(" ", string.Empty);
 
-                if (current_dependee_attr_value.ToString().Equals(dependee_attr_value_str, StringComparison.OrdinalIgnoreCase))
+                if (current_dependee_attr_value.Equals(dependee_attr_value_str, StringComparison.OrdinalIgnoreCase))
                 {
                     return true;
                 }
@@ -3380,7 +3380,7 @@ namespace Torritix.Smbios.PowerShell.Providers
                 {
                     foreach (ConfigDataConfigDataEntryFormSetFormConfigItem cfgitem in form.ConfigItem)
                     {
-                        if (cfgitem.Type.ToString().Equals("FormReference", StringComparison.OrdinalIgnoreCase))
+                        if (cfgitem.Type.Equals("FormReference", StringComparison.OrdinalIgnoreCase))
                         {
                             subcategories.Add(cfgitem);
                         }
