@@ -206,7 +206,7 @@ namespace Torritix.Smbios.PowerShell.Providers
             }
             catch (Exception)
             {
-                token_initialize_response = 3;
+                token_initialize_response = BiosIntfStatus.FUNC_NOT_SUPPORTED;
             }
 
             if (HasBIOSIntfReturnedError(token_initialize_response))
@@ -2815,7 +2815,7 @@ namespace Torritix.Smbios.PowerShell.Providers
 
         private bool IsPreHapiError(int cbRes1)
         {
-            if (cbRes1 >= 10000)
+            if (cbRes1 >= DSMBErrorCodes.DSMB_Warning_Error_base)
             {
                 errorMessage = DSMBErrorCodes.ToString(cbRes1);
                 return true;
@@ -2828,7 +2828,7 @@ namespace Torritix.Smbios.PowerShell.Providers
         {
             errorMessage = BiosIntfStatus.ToString(status);
 
-            if (status == 0 || status == 100)
+            if (status == BiosIntfStatus.SUCCESS || status == BiosIntfStatus.XML_SUCCESS)
             {
                 return false;
             }
