@@ -1937,10 +1937,12 @@ namespace Torritix.Smbios.PowerShell.Providers
                             uint actualbatterycount = 0;
                             driveInfo.ManagedWrapper.GetBatteryCount(ref actualbatterycount);
 
-                            ManagementClass mc = new ManagementClass("Win32_Battery");
-                            foreach (ManagementObject mo in mc.GetInstances())
+                            using ManagementClass mc = new ManagementClass("Win32_Battery");
+                            using ManagementObjectCollection batteryInstances = mc.GetInstances();
+                            foreach (ManagementObject mo in batteryInstances)
                             {
                                 win32batterycount++;
+                                mo.Dispose();
                             }
 
                             if (win32batterycount == 0)
@@ -2032,10 +2034,11 @@ namespace Torritix.Smbios.PowerShell.Providers
                                         else if (smbiosAttributeObject.Attribute.ToLower() == "memoryavailable")
                                         {
                                             smbiosAttributeObject.CurrentValue = "Unknown";
-                                            ManagementObjectSearcher mgmtObjs = new ManagementObjectSearcher("SELECT FreePhysicalMemory FROM Win32_OperatingSystem");
-                                            if ((mgmtObjs != null) && (mgmtObjs.Get().Count != 0))
+                                            using ManagementObjectSearcher mgmtObjs = new ManagementObjectSearcher("SELECT FreePhysicalMemory FROM Win32_OperatingSystem");
+                                            using ManagementObjectCollection freeMemoryResults = mgmtObjs.Get();
+                                            if ((mgmtObjs != null) && (freeMemoryResults.Count != 0))
                                             {
-                                                ManagementObject managementObject = mgmtObjs.Get().Cast<ManagementObject>().ToList().FirstOrDefault();
+                                                using ManagementObject managementObject = freeMemoryResults.Cast<ManagementObject>().ToList().FirstOrDefault();
                                                 double memoryvalue = Convert.ToInt64(managementObject["FreePhysicalMemory"].ToString(), 10);
                                                 smbiosAttributeObject.CurrentValue = string.Format("{0:F1}", memoryvalue / (1024 * 1024));
                                                 smbiosAttributeObject.CurrentValue += " GB";
